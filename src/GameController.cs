@@ -159,7 +159,7 @@ public class GameController : MonoBehaviour
 
     public void playAgainEvent(bool yes)
     {
-        model.finishAttempt(false);
+        model.finishAttempt(true);
         StartCoroutine(model.saveAttempt());
         if (yes)
         {

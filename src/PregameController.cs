@@ -148,7 +148,7 @@ public class PregameController : MonoBehaviour
 
     public IEnumerator continueEventRoutine()
     {
-        model.saveAfterTest();
+        StartCoroutine(model.saveAfterTest());
         view.deactivateVideoPlayer();
         view.eraseVideoOptionsState();
         // The practice test runs only until the user has passed it once; after that continue goes
