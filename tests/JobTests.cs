@@ -182,9 +182,7 @@ public class JobTests : SceneTest
         Play("click no");
         Assert.AreEqual(2, Rows("Attempt").Count);
         Assert.IsTrue(Rows("Attempt").All(a => (bool)a["win"]));
-        StringAssert.DoesNotStartWith("0001", (string)Rows("LogSession").Single()["endDate"]["iso"]);
-        Assert.IsNull(ParseUser.CurrentUser);
-        Assert.IsTrue(Application.quitRequested);
+        AssertSessionSavedAndQuit();
     }
 
     [Test]
@@ -194,9 +192,7 @@ public class JobTests : SceneTest
         Play("pole left", "pole mid", "click exit");
         Assert.IsFalse((bool)Rows("Attempt").Single()["win"]);
         Assert.AreEqual(1, (int)Moves()[0]["poleDest"]);
-        StringAssert.DoesNotStartWith("0001", (string)Rows("LogSession").Single()["endDate"]["iso"]);
-        Assert.IsNull(ParseUser.CurrentUser);
-        Assert.IsTrue(Application.quitRequested);
+        AssertSessionSavedAndQuit();
     }
 
     [Test]
@@ -272,5 +268,12 @@ public class JobTests : SceneTest
         disc.StartCoroutine(disc.putDiscRoutine(1, 4));
         PlayerLoop.Run(2);
         Assert.Less(disc.transform.position.y, 1);
+    }
+
+    void AssertSessionSavedAndQuit()
+    {
+        StringAssert.DoesNotStartWith("0001", (string)Rows("LogSession").Single()["endDate"]["iso"]);
+        Assert.IsNull(ParseUser.CurrentUser);
+        Assert.IsTrue(Application.quitRequested);
     }
 }
