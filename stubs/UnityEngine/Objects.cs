@@ -25,8 +25,6 @@ namespace UnityEngine
 
         public Transform transform { get; private set; }
 
-        public bool activeSelf => active;
-
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         internal IEnumerable<Component> Components => components;

@@ -54,7 +54,7 @@ namespace UnityEngine
             }
         }
 
-        public static void Frame()
+        static void Frame()
         {
             frames++;
             Time.time = frames * Step;
