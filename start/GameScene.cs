@@ -51,7 +51,7 @@ public class GameScene
         PuzzleModel puzzleModel = models.AddComponent<PuzzleModel>();
 
         GameObject canvas = Make("canvas", null);
-        canvas.AddComponent<RectTransform>();
+        canvas.AddComponent<RectTransform>().position = new Vector3(960, 540, 0);
         canvas.AddComponent<Canvas>().worldCamera = mainCamera;
         canvas.AddComponent<ControllerUIs>();
 

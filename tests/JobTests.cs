@@ -246,10 +246,9 @@ public class JobTests : SceneTest
         Assert.IsTrue(scene.Get<ParticleSystem>("midParticles").isPlaying);
         Assert.IsFalse(scene.Get<ParticleSystem>("leftParticles").isPlaying);
 
-        Vector3 before = scene["follower"].transform.localPosition;
-        Play("mouse 800 400");
-        Assert.Greater(scene["follower"].transform.localPosition.x, before.x);
-        Assert.Greater(scene["follower"].transform.localPosition.y, before.y);
+        Play("mouse 100 900");
+        Assert.Less(scene["follower"].transform.localPosition.x, 50);
+        Assert.Greater(scene["follower"].transform.localPosition.y, 50);
     }
 
     [Test]
