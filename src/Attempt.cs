@@ -188,6 +188,11 @@ public class Attempt {
     public void finishMove(int pDisc, int pPoleStart, int pPoleEnd, bool ruleBroken, bool restart)
     {
         Debug.Log("entro al finish move");
+        // After an undo on an empty stack current is null, so a fresh move is started to fill.
+        if (current == null)
+        {
+            startNewMove();
+        }
         this.current.Disc=pDisc;
         this.current.PoleStart=pPoleStart;
         this.current.PoleEnd=pPoleEnd;
@@ -335,6 +340,9 @@ public class Attempt {
             newMove.Back = true;
             moves.Add(newMove);
             Debug.Log("moves count = " + moves.Count);
+            // The undone move stays logged in moves, so the next move starts fresh instead of
+            // refilling it.
+            startNewMove();
             return newMove;
         }
         else

@@ -55,6 +55,9 @@ public class MessageController : MonoBehaviour
     public void showMessageGameCompleted()
     {
        view.showMessage(MessageView.MESSAGE_TYPE.YES_NOT, "Play again");
+       // Only yes or no answer; a click on the window itself must not run an earlier message's
+       // action.
+       view.addActionListener(() => { });
        view.addYesButtonsAccionListener(() => { hideMessageEvent(4); });
        view.addNotButtonsAccionListener(() => { hideMessageEvent(5); });
     }

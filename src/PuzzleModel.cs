@@ -184,7 +184,8 @@ public class PuzzleModel : MonoBehaviour
         // is null this throws.
         yield return StartCoroutine(view.moveDisc(discOut.Size, discOut.Location, pPole, (Disc.POSITION)poles[(int)pPole].getAmountOfDiscs())
         );
-        view.deselectPole(pPole);
+        // The pole the disc was lifted from is the one selectPole selected.
+        view.deselectPole(discOut.Location);
         discOut.Location = pPole;
         poles[(int)pPole].putInDisc(discOut);
         discOut = null;

@@ -99,10 +99,13 @@ public class PuzzleView : MonoBehaviour
     {
         animationsActive = false;
         // The last triggered animation jumps straight to its end state, so a disc caught
-        // mid-flight lands where the model already thinks it is. This needs an earlier
-        // takeOutDisc, putInDisc or moveDisc with animations on; before that, lastDiscAnimator is
-        // still null.
-        lastDiscAnimator.Play(lastAnimationEndState);
+        // mid-flight lands where the model already thinks it is. Before any takeOutDisc,
+        // putInDisc or moveDisc with animations on, lastDiscAnimator is still null and no disc
+        // needs to jump.
+        if (lastDiscAnimator != null)
+        {
+            lastDiscAnimator.Play(lastAnimationEndState);
+        }
         // Setting waitForEnd releases any waitSeconds that is still waiting, so a running
         // take-out, put-in or move coroutine returns at once instead of waiting out its timer.
         waitForEnd = true;
@@ -449,34 +452,32 @@ public class PuzzleView : MonoBehaviour
         switch (pDisc)
         {
             case Disc.SIZE.SMALL:
-                // For the small disc, triggers are cleared before "restart" is set, so "restart"
-                // survives. The other sizes set "restart" first and then clear all triggers. That
-                // only keeps "restart" if it is not one of the Animator's own parameters.
+                // Triggers are cleared before "restart" is set, so "restart" survives.
                 for(int i = 0; i < smallDiscAnimator.parameters.Length; ++i)
                 {
                     smallDiscAnimator.ResetTrigger(smallDiscAnimator.GetParameter(i).name);
                 }
                 smallDiscAnimator.SetTrigger("restart"); break;
             case Disc.SIZE.MEDIUM:
-                mediumDiscAnimator.SetTrigger("restart");
                 for (int i = 0; i < mediumDiscAnimator.parameters.Length; ++i)
                 {
                     mediumDiscAnimator.ResetTrigger(mediumDiscAnimator.GetParameter(i).name);
                 }
+                mediumDiscAnimator.SetTrigger("restart");
                 break;
             case Disc.SIZE.LARGE:
-                largeDiscAnimator.SetTrigger("restart");
                 for (int i = 0; i < largeDiscAnimator.parameters.Length; ++i)
                 {
                     largeDiscAnimator.ResetTrigger(largeDiscAnimator.GetParameter(i).name);
                 }
+                largeDiscAnimator.SetTrigger("restart");
                 break;
             case Disc.SIZE.X_LARGE:
-                xLargeDiscAnimator.SetTrigger("restart");
                 for (int i = 0; i < xLargeDiscAnimator.parameters.Length; ++i)
                 {
                     xLargeDiscAnimator.ResetTrigger(xLargeDiscAnimator.GetParameter(i).name);
                 }
+                xLargeDiscAnimator.SetTrigger("restart");
                 break;
         }
     }

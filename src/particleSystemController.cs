@@ -9,15 +9,16 @@ public class particleSystemController : MonoBehaviour
         
     }
 
+    // The parent's rect, which localPosition is set against; this object's own rect moves with it.
     RectTransform rectTransform
     {
-        get { return transform as RectTransform; }
+        get { return transform.parent as RectTransform; }
     }
 
     void Update()
     {
         Vector2 localPoint;
-        // Converts the mouse position into a point local to this RectTransform.
+        // Converts the mouse position into a point local to the parent's RectTransform.
         RectTransformUtility.ScreenPointToLocalPointInRectangle(
             rectTransform, Input.mousePosition,
             GetComponentInParent<Canvas>().worldCamera, // Can be null if the Canvas is Screen Space Overlay

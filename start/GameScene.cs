@@ -51,7 +51,9 @@ public class GameScene
         PuzzleModel puzzleModel = models.AddComponent<PuzzleModel>();
 
         GameObject canvas = Make("canvas", null);
-        canvas.AddComponent<RectTransform>().position = new Vector3(960, 540, 0);
+        RectTransform canvasRect = canvas.AddComponent<RectTransform>();
+        canvasRect.position = new Vector3(960, 540, 0);
+        canvasRect.rect = new Rect(-960, -540, 1920, 1080);
         canvas.AddComponent<Canvas>().worldCamera = mainCamera;
         canvas.AddComponent<ControllerUIs>();
 
@@ -99,7 +101,7 @@ public class GameScene
         ButtonObject("soundOff", canvas, soundController.turnOffSound, true);
 
         GameObject follower = Make("follower", canvas);
-        follower.AddComponent<RectTransform>().rect = new Rect(-960, -540, 1920, 1080);
+        follower.AddComponent<RectTransform>();
         follower.AddComponent<particleSystemController>().camera = mainCamera;
 
         PuzzleView puzzleView = models.AddComponent<PuzzleView>();

@@ -165,13 +165,20 @@ public class JobTests : SceneTest
         Assert.AreEqual("0", Text("movesCount"));
         Assert.AreEqual("1", Text("attemptsCount"));
         Assert.AreEqual("initLeftTop", Animator("smallDisc").lastTrigger);
+
+        scene.Get<PuzzleView>("models").destroyGame();
+        Assert.IsTrue(new[] { "smallDisc", "mediumDisc", "largeDisc", "xLargeDisc" }.All(disc => Animator(disc).lastTrigger == "restart"));
     }
 
     [Test]
     public void PlayAgainYesStartsANewGameAndNoQuits()
     {
         StartGame();
+        Play("click hint", "click window");
         Play(Solution);
+        // A click on the window itself leaves the question open.
+        Play("click window");
+        Assert.IsTrue(Shown("yes") && Shown("no"));
         Play("click yes");
         Assert.IsTrue((bool)Rows("Attempt").Single()["win"]);
         Assert.IsNotEmpty(Rows("Move"));
@@ -246,6 +253,8 @@ public class JobTests : SceneTest
         Assert.IsTrue(scene.Get<ParticleSystem>("midParticles").isPlaying);
         Assert.IsFalse(scene.Get<ParticleSystem>("leftParticles").isPlaying);
 
+        Play("mouse 960 540");
+        Assert.AreEqual(new Vector3(50, 50, -250), scene["follower"].transform.localPosition);
         Play("mouse 100 900");
         Assert.Less(scene["follower"].transform.localPosition.x, 50);
         Assert.Greater(scene["follower"].transform.localPosition.y, 50);

@@ -39,6 +39,7 @@ public class PuzzleRuleTests : SceneTest
         Play("click back");
         Assert.AreEqual(0, Attempt.Moves.Count);
         Assert.IsTrue(Clickable("hint") && Clickable("back"));
+        scene.Get<PuzzleView>("models").deactivateAnimations();
     }
 
     [Test]
@@ -124,6 +125,18 @@ public class AttemptRuleTests
         Assert.AreEqual(0, attempt.Moves.Count);
         attempt.hintPressed();
         Assert.AreEqual(1, attempt.numberHintMoves());
+    }
+
+    [Test]
+    public void MovesAfterAnUndoAreLoggedAsNewMoves()
+    {
+        Attempt attempt = new Attempt();
+        attempt.backPressed();
+        attempt.finishMove(0, 0, 1, false, false);
+        attempt.backPressed();
+        attempt.finishMove(0, 0, 2, false, false);
+        Assert.AreEqual(1, ((Move)attempt.Moves[0]).PoleEnd);
+        Assert.AreEqual(2, ((Move)attempt.Moves[2]).PoleEnd);
     }
 
     [Test]
