@@ -80,7 +80,7 @@ public class ControllersModel : MonoBehaviour {
         message.showMessageTestCompleted();
     }
 
-    public void showwMessageHint()
+    public void showMessageHint()
     {
         message.showMessageHint();
     }
@@ -98,7 +98,7 @@ public class ControllersModel : MonoBehaviour {
         puzzle.activateAnimations();
     }
 
-    public void deactivatedAnimations()
+    public void deactivateAnimations()
     {
         puzzle.deactivateAnimations();
     }

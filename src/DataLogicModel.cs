@@ -100,7 +100,7 @@ public class DataLogicModel : MonoBehaviour
         currentUser.endSession();
     }
 
-    public void createNewAttemt()
+    public void createNewAttempt()
     {
         currentUser.startNewAttempt();
     }

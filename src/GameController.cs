@@ -143,7 +143,7 @@ public class GameController : MonoBehaviour
             // resets it.
             if(backUses == 2)
             {
-                controllers.deactivatedAnimations();
+                controllers.deactivateAnimations();
             }
             Move backMove = model.getUser().backPressed();
             // A null undo move is not queued, but checkBackQueue still runs and re-enables the
@@ -182,7 +182,7 @@ public class GameController : MonoBehaviour
     public void hintEvent()
     {
         model.getUser().hintPressed();
-        controllers.showwMessageHint();
+        controllers.showMessageHint();
         // Buttons stay off until the hint message is closed, which calls gameActivateButtons.
         view.disableButtons();
     }

@@ -47,7 +47,7 @@ public class PuzzleController:MonoBehaviour
 
     public void activateAnimations()
     {
-        view.activeAnimations();
+        view.activateAnimations();
     }
 
     public void deactivateAnimations()

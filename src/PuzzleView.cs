@@ -87,7 +87,7 @@ public class PuzzleView : MonoBehaviour
         waitForEnd = true;
     }
 
-    public void activeAnimations()
+    public void activateAnimations()
     {
         animationsActive = true;
         // Clears any leftover release from deactivateAnimations, so the next wait does not end at
