@@ -180,18 +180,18 @@ public class MainModel : MonoBehaviour
     public IEnumerator saveAttempt()
     {
         Debug.Log("Entro al ienumerator de saveattempt");
-        Task saveAttempt = parseSaveAttempt();
-        yield return new WaitUntil(() => saveAttempt.IsCompleted);
-        if (saveAttempt.IsCanceled || saveAttempt.IsFaulted)
+        Task saveAttemptTask = parseSaveAttempt();
+        yield return new WaitUntil(() => saveAttemptTask.IsCompleted);
+        if (saveAttemptTask.IsCanceled || saveAttemptTask.IsFaulted)
         {
-            Debug.Log("Error: " + saveAttempt.Exception);
+            Debug.Log("Error: " + saveAttemptTask.Exception);
             yield break;
         }
-        Task saveMoves = parseAddMovesToAttempt();
-        yield return new WaitUntil(() => saveMoves.IsCompleted);
-        if (saveMoves.IsCanceled || saveMoves.IsFaulted)
+        Task saveMovesTask = parseAddMovesToAttempt();
+        yield return new WaitUntil(() => saveMovesTask.IsCompleted);
+        if (saveMovesTask.IsCanceled || saveMovesTask.IsFaulted)
         {
-            Debug.Log("Error: " + saveMoves.Exception);
+            Debug.Log("Error: " + saveMovesTask.Exception);
             yield break;
         }
     }

@@ -40,13 +40,13 @@ public class ParseModel : MonoBehaviour {
 
 	private void userParseObject(User pUser){
 		// Writes onto the logged-in backend user itself; there must be a logged-in user.
-		ParseObject currentLog = ParseUser.CurrentUser;
+		ParseObject currentUser = ParseUser.CurrentUser;
 
-        currentLog["rulesVideoViewed"] = pUser.RulesVideoViewed;
-        currentLog["rulesVideoSkipped"] = pUser.RulesVideoSkipped;
-        currentLog["testCompleted"] = pUser.TestCompleted;
-        currentLog["testDuration"] = pUser.TestDuration;
-        currentLog["testAttempts"] = pUser.TestAttempts;
+        currentUser["rulesVideoViewed"] = pUser.RulesVideoViewed;
+        currentUser["rulesVideoSkipped"] = pUser.RulesVideoSkipped;
+        currentUser["testCompleted"] = pUser.TestCompleted;
+        currentUser["testDuration"] = pUser.TestDuration;
+        currentUser["testAttempts"] = pUser.TestAttempts;
 	}
 
 
@@ -156,9 +156,9 @@ public class ParseModel : MonoBehaviour {
     public Task saveAttempt(Attempt pAttempt, Session pSession) {
         Debug.Log("Entro al save attempt parse model, numberAttempt: " + numberAttempt);
         // Uses the number before it goes up, so the first attempt is 0.
-        Task g = attemptParseObject(pAttempt, numberAttempt).SaveAsync();
+        Task saveTask = attemptParseObject(pAttempt, numberAttempt).SaveAsync();
         numberAttempt += 1;
-        return g;
+        return saveTask;
     }
 
     public Task addMovesToAttemptPublic(Attempt pAttempt)
