@@ -42,7 +42,7 @@ public class MessageView : MonoBehaviour
         // clicked while the window is animating in.
         yield return new WaitForSeconds(1f);
 
-        if (pMessageType == (MESSAGE_TYPE.YES_NOT))
+        if (pMessageType == MESSAGE_TYPE.YES_NOT)
         {
             yesButton.SetActive(true);
             notButton.SetActive(true);

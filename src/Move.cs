@@ -172,8 +172,7 @@ public class Move
     /// </summary>
     public long duration()
     {
-        TimeSpan durationTime = endDate - startDate;
-        return (long)durationTime.TotalMilliseconds;
+        return (long)(endDate - startDate).TotalMilliseconds;
     }
 
     void Start()

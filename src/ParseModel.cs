@@ -95,8 +95,7 @@ public class ParseModel : MonoBehaviour {
 
     private ParseObject addMovesToAttempt(Attempt pAttempt) {
         IList<ParseObject> lMoves = new List<ParseObject>();
-        ArrayList plainMoves = new ArrayList();
-        plainMoves = localAttempt.Moves;
+        ArrayList plainMoves = localAttempt.Moves;
         // Goes up to Count-1, so the last move in the list is never sent.
         for (int i = 0; i < plainMoves.Count-1; i++)
         {

@@ -34,8 +34,7 @@ public class Pole {
 	/// </summary>
 	public Disc takeOutDisc(){
 		if (!discs.isEmpty ()) {
-			Disc temp = (Disc)discs.pop ();
-			return temp;
+			return discs.pop ();
 		}
 		return null;
 	}
